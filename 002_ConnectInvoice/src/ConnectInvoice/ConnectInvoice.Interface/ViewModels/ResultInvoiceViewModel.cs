@@ -1,0 +1,11 @@
+namespace ConnectInvoice.Models
+{
+    public class ResultInvoiceViewModel
+    {
+        public string InvoiceId { get; set; }
+
+        public string InvoiceNo { get; set; }
+
+        public string Link { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ConnectInvoice.Models
+{
+    public class StatusTenant
+    {
+        public Guid TenantId { get; set; }
+        public bool Success { get; set; }
+        public bool IsActive { get; set; }
+    }
+}

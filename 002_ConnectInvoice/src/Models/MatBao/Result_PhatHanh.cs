@@ -1,0 +1,8 @@
+namespace ConnectInvoice.Models.MatBao
+{
+    public class Result_PhatHanh
+    {
+        public int? shDon { get; set; }
+        public string maTraCuu { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ConnectInvoice
+{
+    public class Utility
+    {
+        public Utility()
+        {
+        }
+    }
+}
