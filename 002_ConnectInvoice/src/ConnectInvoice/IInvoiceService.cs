@@ -3,7 +3,6 @@ using ConnectInvoice.Models;
 using ConnectInvoice.Models.MatBao;
 using System.Threading.Tasks;
 using ServiceStack;
-using ServiceStack.Web;
 
 namespace ConnectInvoice
 {

@@ -11,7 +11,6 @@ using ConnectInvoice.Models;
 using ConnectInvoice.Models.Log;
 using ConnectInvoice.Models.Viettel;
 using Newtonsoft.Json.Linq;
-using ServiceStack.Auth;
 using ServiceStack.Text;
 
 namespace ConnectInvoice.Services

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using ConnectInvoice.Data;
 using ConnectInvoice.Models;
 using ServiceStack;
-using ServiceStack.Auth;
+using RestSharp;
 using ConnectInvoice.Services;
 using ConnectInvoice.Models.Log;
 using Newtonsoft.Json;
@@ -36,7 +36,7 @@ namespace ConnectInvoice.Services
             Viet.Result_Login_Viet responseViewModel = null;
             var model = new {
                 userName = Common._CauHinh.MaSoThue,
-                password = Common._CauHinh.Password.ToSha256Hash()
+                password = Common.ToSha256(Common._CauHinh.Password)
             };
             var body = Newtonsoft.Json.JsonConvert.SerializeObject(model);
             var logBody = Newtonsoft.Json.JsonConvert.SerializeObject(new { model.userName, password = "***" });

@@ -1,4 +1,4 @@
-using ConnectInvoice.Common;
+using static ConnectInvoice.Common;
 using System;
 
 namespace ConnectInvoice.Data

@@ -317,61 +317,61 @@ namespace ConnectInvoice
         public async Task<object> Get()
         {
             var response = await _apiService_Inteface.LoginAsync();
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_Login));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_Login));
             return response;
         }
         public async Task<object> Get(GetInfo request)
         {
             var response = await _apiService_Inteface.GetInfoAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_GetInfo));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetInfo));
             return response;
         }
         public async Task<object> Get(GetViewPdf request)
         {
             var response = await _apiService_Inteface.GetViewPdfAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_GetViewPdf));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetViewPdf));
             return response;
         }
         public async Task<object> Get(GetLinkPdf request)
         {
             var response = await _apiService_Inteface.GetLinkPdfAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_GetLinkPdf));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetLinkPdf));
             return response;
         }
         public async Task<object> Get(GetHoaDon request)
         {
             var response = await _apiService_Inteface.GetHoaDonAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_GetHoaDon));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetHoaDon));
             return response;
         }
         public async Task<object> Get(GetListHoaDon request)
         {
             var response = await _apiService_Inteface.GetListHoaDonAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_GetListHoaDon));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetListHoaDon));
             return response;
         }
         public async Task<object> Post(CreateInvoice request)
         {
             var response = await _apiService_Inteface.CreateInvoiceAsync(Common.ToFormatModal(request));
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_CreateInvoice));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_CreateInvoice));
             return response;
         }
         public async Task<object> Put(EditInvoice request)
         {
             var response = await _apiService_Inteface.EditInvoiceAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_EditInvoice));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_EditInvoice));
             return response;
         }
         public async Task<object> Put(DeleteInvoice request)
         {
             var response = await _apiService_Inteface.DeleteInvoiceAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_DeleteInvoice));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_DeleteInvoice));
             return response;
         }
         public async Task<object> Post(PhatHanhInvoice request)
         {
             var response = await _apiService_Inteface.PhatHanhInvoiceAsync(request);
-            FrmMain.Frm.UpdateMessage(GetMessageByResult(response, Log_PhatHanhInvoice));
+            FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_PhatHanhInvoice));
             return response;
         }
         public async Task<object> Post(TestInvoice request)
