@@ -343,7 +343,7 @@ namespace ConnectInvoice
                                 else if (donvi == 1) str += " mười";
                                 else str += ch[donvi] + " mươi";
                                 if (chuc == 4) if (donvi == 1) str += ch[chuc]; else str += " tư";
-                                else if (chuc == 5) str += " lăm";
+                                else if (chuc == 5) str += donvi == 0 ? ch[chuc] : " lăm";
                                 else if (chuc == 1) if (donvi == 0 || donvi == 1) str += ch[chuc]; else str += " mốt";
                                 else if (chuc != 0) str += ch[chuc];
                             }
