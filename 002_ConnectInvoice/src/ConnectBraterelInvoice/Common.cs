@@ -503,10 +503,10 @@ namespace ConnectInvoice
 
         public static void SaveCauHinh()
         {
-
+            _CauHinh.Token = string.Empty;
+            _CauHinh.ExpiresIn = 0;
             var objectCopy = JsonConvert.DeserializeObject<CauHinh>(JsonConvert.SerializeObject(_CauHinh));
             objectCopy.Password = objectCopy.Password.ToEncrypt(KeyMd5);
-            objectCopy.Token = string.Empty;
 
             var appsettingText = JsonConvert.SerializeObject(objectCopy);
             File.WriteAllText(System.IO.Path.Combine(GetStartupPath(), @"AppSettings.json"), appsettingText);
