@@ -152,6 +152,10 @@ namespace ConnectInvoice.Services
 
             try
             {
+                if (!Common._CauHinh.CheckIsValidToken())
+                {
+                    await LoginAsync();
+                }
                 Pdf_MatBao obj = new Pdf_MatBao();
                 try
                 {
@@ -480,6 +484,10 @@ namespace ConnectInvoice.Services
 
             try
             {
+                if (!Common._CauHinh.CheckIsValidToken())
+                {
+                    await LoginAsync();
+                }
                 Result_CreateInvoice obj = new Result_CreateInvoice();
                 try
                 {
