@@ -22,7 +22,7 @@ namespace ConnectInvoice.Tests
         public async Task GetInfo_answers_the_configured_InfoBase()
         {
             Common.SaveCauHinh(Common.InvoiceService_MatBao);
-            Common.SaveCauHinh("http://127.0.0.1:1", "user01", "secret", "0101234567", "C25TAA", false, "1/001", 2, 2, 0, 0, 0, 0);
+            Common.SaveCauHinh("https://hoadon.example", "user01", "secret", "0101234567", "C25TAA", false, "1/001", 2, 2, 0, 0, 0, 0);
 
             var info = JObject.Parse(await client.GetStringAsync("hoa-don/get-info"));
 

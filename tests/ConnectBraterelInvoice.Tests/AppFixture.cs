@@ -1,5 +1,8 @@
+using ProviderStub;
 using System;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -9,11 +12,15 @@ using Xunit;
 namespace ConnectInvoice.Tests
 {
     /// <summary>
-    /// Starts the program as Program.Main does with the argument Silent: the hidden main window, its HTTP API and a message loop.
+    /// Starts the program as Program.Main does with the argument Silent: the hidden main window, its HTTP API and a message loop;
+    /// and the providers' stand-in server on a free loopback port.
     /// </summary>
     public class AppFixture
     {
+        public const string UserName = "user01", Password = "secret", TaxCode = "0101234567";
+
         public HttpClient Client { get; }
+        public ProviderServer Stub { get; }
 
         public AppFixture()
         {
@@ -28,6 +35,12 @@ namespace ConnectInvoice.Tests
             thread.Start();
             started.Wait();
             Client = new HttpClient { BaseAddress = new Uri(FrmMain.UrlApi) };
+
+            var freePort = new TcpListener(IPAddress.Loopback, 0);
+            freePort.Start();
+            Stub = new ProviderServer(((IPEndPoint)freePort.LocalEndpoint).Port, UserName, Password, TaxCode);
+            freePort.Stop();
+            Stub.Start();
         }
     }
 
