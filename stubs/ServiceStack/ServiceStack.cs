@@ -104,7 +104,7 @@ namespace ServiceStack
         private class Route
         {
             public Regex Pattern;
-            public string[] Verbs;
+            public string Verb;
             public Type RequestType;
             public Type ServiceType;
             public MethodInfo Method;
@@ -116,11 +116,9 @@ namespace ServiceStack
 
         protected AppSelfHostBase(string serviceName, params Assembly[] assembliesWithServices)
         {
-            ServiceName = serviceName;
             assemblies = assembliesWithServices;
         }
 
-        public string ServiceName { get; }
         public List<IPlugin> Plugins { get; } = new List<IPlugin>();
 
         public abstract void Configure(Funq.Container container);
@@ -135,13 +133,13 @@ namespace ServiceStack
                     var requestType = method.GetParameters()[0].ParameterType;
                     foreach (var route in requestType.GetCustomAttributes<RouteAttribute>())
                     {
-                        var verbs = (route.Verbs ?? method.Name).ToUpperInvariant().Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                        if (!verbs.Contains(method.Name.ToUpperInvariant())) continue;
+                        var verb = method.Name.ToUpperInvariant();
+                        if (route.Verbs != null && !route.Verbs.ToUpperInvariant().Split(',', ' ').Contains(verb)) continue;
                         var pattern = Regex.Replace(Regex.Escape(route.Path), @"\\\{(\w+)}", "(?<$1>[^/]+)");
                         routes.Add(new Route
                         {
                             Pattern = new Regex("^" + pattern + "/?$", RegexOptions.IgnoreCase),
-                            Verbs = verbs,
+                            Verb = verb,
                             RequestType = requestType,
                             ServiceType = serviceType,
                             Method = method
@@ -182,7 +180,7 @@ namespace ServiceStack
                 }
 
                 Match match = null;
-                var route = routes.FirstOrDefault(r => r.Verbs.Contains(request.HttpMethod)
+                var route = routes.FirstOrDefault(r => r.Verb == request.HttpMethod
                     && (match = r.Pattern.Match(request.Url.AbsolutePath)).Success);
                 if (route == null)
                 {
