@@ -100,8 +100,6 @@ namespace ProviderStub
             });
         }
 
-        public void Stop() => listener.Stop();
-
         private void Handle(HttpListenerContext context)
         {
             var response = context.Response;
