@@ -176,7 +176,8 @@ namespace ConnectInvoice
                               ProdPrice = item.DonGia,
                               ProdQuantity = item.SoLuong,
                               TypeChange = item.TinhChat,
-                              VATAmount = item.ThueXuat,
+                              VATRate = item.ThueXuat?.ToString(),
+                              VATAmount = item.TienThue,
                               Total = item.TienSauThue
                               ,
                               Amount = item.DonGia * item.SoLuong - double.Parse(!item.ChietKhau.HasValue
@@ -185,7 +186,7 @@ namespace ConnectInvoice
                           }).ToList(),
                         Total = model.HoaDon.DuLieuHoaDon.NoiDungHoaDon.ThanhToan.TongTienChuaThue,
                         VatAmount = model.HoaDon.DuLieuHoaDon.NoiDungHoaDon.ThanhToan.TongTienThue,
-                        VatRate = model.HoaDon.DuLieuHoaDon.NoiDungHoaDon.ThanhToan.TongChietKhau.ToString(),
+                        VatRate = model.HoaDon.DuLieuHoaDon.NoiDungHoaDon.HangHoaDichVus.FirstOrDefault()?.ThueXuat?.ToString(),
                         AmountInWords = model.HoaDon.DuLieuHoaDon.NoiDungHoaDon.ThanhToan.TongTienChu,
                         Amount = model.HoaDon.DuLieuHoaDon.NoiDungHoaDon.ThanhToan.TongTien
                     };
@@ -292,7 +293,7 @@ namespace ConnectInvoice
                                     TienThue = item.VATAmount ?? 0,
                                     TienSauThue =
                                         ((item.ProdQuantity ?? 0) * (item.ProdPrice ?? 0) -
-                                         (item.DiscountAmount ?? 0)) + item.VATAmount,
+                                         (item.DiscountAmount ?? 0)) + (item.VATAmount ?? 0),
                                     TinhChat = item.TypeChange ?? 1
                                 }).ToList()
                             }
@@ -381,7 +382,7 @@ namespace ConnectInvoice
         {
             try
             {
-                _publishService.Url = CauHinh.Url + "/portalservice.asmx";
+                _publishService.Url = CauHinh.Url + "/PublishService.asmx";
                 var result = _publishService.deleteInvoiceByFkey(request.Fkey, CauHinh.UserName,
                     CauHinh.Password,
                     CauHinh.Account, CauHinh.AcPass);

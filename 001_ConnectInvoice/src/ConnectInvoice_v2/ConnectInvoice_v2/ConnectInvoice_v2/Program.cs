@@ -27,6 +27,8 @@ namespace ConnectInvoice
                 {
                     CallFrmLock.Hide();
                 }
+                else
+                    CallFrmLock.Show();
             }
             else
                 CallFrmLock.Show();

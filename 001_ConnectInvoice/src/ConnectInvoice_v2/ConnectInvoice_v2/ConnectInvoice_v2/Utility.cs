@@ -10,8 +10,8 @@ namespace ConnectInvoice
             try
             {
                 var reg = Registry.LocalMachine;
-                var k1 = reg.CreateSubKey(path);
-                k1?.SetValue(keyName, value);
+                using (var k1 = reg.CreateSubKey(path))
+                    k1?.SetValue(keyName, value);
             }
             catch (System.Exception ex)
             {
@@ -23,9 +23,11 @@ namespace ConnectInvoice
         {
             try
             {
-                var k = Registry.LocalMachine.OpenSubKey(path);
-                var value = k?.GetValue(kyname);
-                return value?.ToString();
+                using (var k = Registry.LocalMachine.OpenSubKey(path))
+                {
+                    var value = k?.GetValue(kyname);
+                    return value?.ToString();
+                }
             }
             catch
             {

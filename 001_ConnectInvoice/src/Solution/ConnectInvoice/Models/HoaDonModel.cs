@@ -74,11 +74,11 @@ namespace ConnectInvoice.Models
     {
         public NoiDungHoaDonVnpt()
         {
-            this.NguoiBan = new NguoiMuaVnpt();
+            this.NguoiBan = new NguoiBanVnpt();
         }
 
         [XmlElement(ElementName = "NBan")]
-        public NguoiMuaVnpt NguoiBan { set; get; }
+        public NguoiBanVnpt NguoiBan { set; get; }
         [XmlElement(ElementName = "NMua")]
         public NguoiMuaVnpt NguoiMua { set; get; }
         [XmlArray(ElementName = "DSHHDVu")]

@@ -28,6 +28,8 @@ namespace ConnectInvoice
                 {
                     FrmMain.CallFrmLock.Hide();
                 }
+                else
+                    FrmMain.CallFrmLock.Show();
             }
             else
                 FrmMain.CallFrmLock.Show();
