@@ -203,7 +203,7 @@ namespace ConnectInvoice.Services
                 Id = Guid.NewGuid(),
                 IsSuccess = objInput?.Success ?? false,
                 InvoiceService = Common._CauHinh.InvoiceService,
-                Action = Common.Log_PhatHanhInvoice,
+                Action = Common.Log_GetViewPdf,
                 LogDate = DateTime.Now,
                 TaxCode = Common._CauHinh.MaSoThue,
                 Input = JsonConvert.SerializeObject(request),
@@ -323,7 +323,7 @@ namespace ConnectInvoice.Services
                     TCHDon = 0,
                     LoaiTraHang = 0,
                     DVTTe = 704,
-                    TGia = 1000,
+                    TGia = 1,
                     HTTToan = request.PaymentMethod,
                     GChu = null,
                     NMua_Ten = request.CusName ?? request.Buyer,
@@ -578,8 +578,8 @@ namespace ConnectInvoice.Services
                 }
                 else
                 {
-                    obj.Message = objTem.Message;
-                    obj.ErrorCode = objTem.ErrorCode;
+                    obj.Message = objTem?.Message;
+                    obj.ErrorCode = objTem?.ErrorCode ?? 0;
                 }
             }
             else
@@ -632,8 +632,8 @@ namespace ConnectInvoice.Services
                 }
                 else
                 {
-                    obj.Message = objTem.Message;
-                    obj.ErrorCode = objTem.ErrorCode;
+                    obj.Message = objTem?.Message;
+                    obj.ErrorCode = objTem?.ErrorCode ?? 0;
                 }
             }
             else
@@ -685,8 +685,8 @@ namespace ConnectInvoice.Services
                 }
                 else
                 {
-                    obj.Message = objTem.Message;
-                    obj.ErrorCode = objTem.ErrorCode;
+                    obj.Message = objTem?.Message;
+                    obj.ErrorCode = objTem?.ErrorCode ?? 0;
                 }
             }
             else

@@ -209,6 +209,8 @@ namespace ConnectInvoice.Services
                 
                 var response = await client.SendAsync(request);
                 string xml = await response.Content.ReadAsStringAsync();
+                if (!response.IsSuccessStatusCode)
+                    return new ResultViewModel<string> { Code = "1", Message = xml };
                 return new ResultViewModel<string> { Code = "00", Data = xml };
             }
             catch (Exception ex)
@@ -226,6 +228,8 @@ namespace ConnectInvoice.Services
             
             var response = await client.SendAsync(request);
             string cer = await response.Content.ReadAsStringAsync();
+            if (!response.IsSuccessStatusCode)
+                return new ResultViewModel<string> { Code = "1", Message = cer };
             return new ResultViewModel<string> { Code = "00", Data = cer };
         }
 
@@ -237,6 +241,8 @@ namespace ConnectInvoice.Services
            
             var response = await client.SendAsync(request);
             string cer = await response.Content.ReadAsStringAsync();
+            if (!response.IsSuccessStatusCode)
+                return new ResultViewModel<string> { Code = "1", Message = cer };
             var tst = (cer.StartsWith("[")) ? cer : JObject.Parse(cer)["message"]?.ToString();
             return new ResultViewModel<string> { Code = "00", Data = tst };
         }

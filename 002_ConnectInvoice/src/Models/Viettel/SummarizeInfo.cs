@@ -21,7 +21,7 @@ namespace ConnectInvoice.Models.Viettel
         /// <summary>
         /// Tổng tiền bằng chữ
         /// </summary>
-        public decimal? TotalAmountWithTaxInWords { get; set; }
+        public string TotalAmountWithTaxInWords { get; set; }
         /// <summary>
         /// Tổng đối/âm tiền (Y/N)
         /// </summary>

@@ -133,7 +133,7 @@ namespace ConnectInvoice.Services
                 Id = Guid.NewGuid(),
                 IsSuccess = response?.CheckIsSuccess() ?? false,
                 InvoiceService = Common._CauHinh.InvoiceService,
-                Action = Common.Log_PhatHanhInvoice,
+                Action = Common.Log_GetViewPdf,
                 LogDate = DateTime.Now,
                 TaxCode = Common._CauHinh.MaSoThue,
                 Input = Newtonsoft.Json.JsonConvert.SerializeObject(request),

@@ -68,7 +68,7 @@ namespace ConnectInvoice.Models.Viet
             string result = string.Empty;
             if (string.Format("{0}", this.result).Trim().ToLower() == "failed")
             {
-                result = message;
+                result = string.Format("{0}", message);
             }
             else
             {

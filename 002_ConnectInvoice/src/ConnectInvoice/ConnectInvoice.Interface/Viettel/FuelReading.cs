@@ -23,7 +23,7 @@ namespace ConnectInvoice.Models.Viettel
             public string ProductCode { get; set; }
 
 
-            public DateTime? ProductName { get; set; }
+            public string ProductName { get; set; }
 
 
             public DateTime? StartDate { get; set; }

@@ -517,7 +517,7 @@ namespace ConnectInvoice.Services
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 obj = JsonConvert.DeserializeObject<Result_Win>(response.Content);
-                obj.data_Check_Signed = JsonConvert.DeserializeObject<ResultWin_Data_Check_Signed>(obj.data?.ToString());
+                obj.data_Check_Signed = obj.isSuccess ? JsonConvert.DeserializeObject<ResultWin_Data_Check_Signed>(obj.data?.ToString()) : null;
             }
             else
             {
@@ -559,7 +559,7 @@ namespace ConnectInvoice.Services
                 obj.errorMessage = response.ErrorException?.Message ?? response.ErrorMessage;
                 obj.ErrorCode = (int)response.StatusCode;
             }
-            obj.data_GetLink = JsonConvert.DeserializeObject<ResultWin_Data_GetLink>(obj.data?.ToString());
+            obj.data_GetLink = obj.isSuccess ? JsonConvert.DeserializeObject<ResultWin_Data_GetLink>(obj.data?.ToString()) : null;
             obj.LogContent = response.Content;
             obj.LogUrl = url;
             obj.LogBody = body;
