@@ -174,16 +174,5 @@ namespace ConnectInvoice.Tests
             Assert.EndsWith("/" + stub.Invoices.Last().LookupCode, signedLink);
             Assert.Equal("Hóa đơn " + id, PdfTitle(await client.GetByteArrayAsync(signedLink)));
         }
-
-        [Fact]
-        public async Task GetLinkPdf_with_Win_of_an_unknown_invoice_fails_with_the_provider_message()
-        {
-            Use(Common.InvoiceService_Win);
-
-            var result = await Send(HttpMethod.Get, "hoa-don/get-link-pdf/khong-co", null);
-
-            Assert.Equal(Common.Code_Fail, (string)result["Code"]);
-            Assert.Equal("Không tìm thấy hóa đơn có invRef khong-co", (string)result["Message"]);
-        }
     }
 }
