@@ -57,14 +57,12 @@ namespace ConnectInvoice
             product.DiscountAmount = (tongTien * (product.Discount ?? 0) / 100);
 
             product.Total = tongTien - product.DiscountAmount;
-            product.VATAmount = (tongTien - product.DiscountAmount) * (StringToDoble(product.VatRate) ?? 0) / 100;
+            product.VATAmount = (tongTien - product.DiscountAmount) * (StringToDouble(product.VatRate) ?? 0) / 100;
             product.Amount = tongTien - (product.DiscountAmount ?? 0) + (product.VATAmount ?? 0);
         }
 
-        public static CreateInvoice ToFormatModal(this CreateInvoice request)
+        public static CreateInvoice ToFormatModal(this CreateInvoice invoice)
         {
-            var invoice = request;
-
             var vatRates = invoice.Products.GroupBy(x => x.VatRate).Select(x => x.Key).ToList();
             if (vatRates.Count() == 1)
             {
@@ -327,27 +325,27 @@ namespace ConnectInvoice
                     var str = string.Empty;
                     if (number > 0)
                     {
-                        var chuc = number % 10;
-                        number = number / 10;
                         var donvi = number % 10;
+                        number = number / 10;
+                        var chuc = number % 10;
                         number = number / 10;
                         var tram = number % 10;
                         number = number / 10;
                         if (money >= 1 || tram != 0)
                             str += ch[tram] + " trăm";
-                        if (donvi != 0 || chuc != 0)
+                        if (chuc != 0 || donvi != 0)
                         {
-                            if (money >= 1 || tram != 0 || donvi != 0)
+                            if (money >= 1 || tram != 0 || chuc != 0)
                             {
-                                if (donvi == 0) str += " lẻ";
-                                else if (donvi == 1) str += " mười";
-                                else str += ch[donvi] + " mươi";
-                                if (chuc == 4) if (donvi == 1) str += ch[chuc]; else str += " tư";
-                                else if (chuc == 5) str += donvi == 0 ? ch[chuc] : " lăm";
-                                else if (chuc == 1) if (donvi == 0 || donvi == 1) str += ch[chuc]; else str += " mốt";
-                                else if (chuc != 0) str += ch[chuc];
+                                if (chuc == 0) str += " lẻ";
+                                else if (chuc == 1) str += " mười";
+                                else str += ch[chuc] + " mươi";
+                                if (donvi == 4) if (chuc == 1) str += ch[donvi]; else str += " tư";
+                                else if (donvi == 5) str += chuc == 0 ? ch[donvi] : " lăm";
+                                else if (donvi == 1) if (chuc == 0 || chuc == 1) str += ch[donvi]; else str += " mốt";
+                                else if (donvi != 0) str += ch[donvi];
                             }
-                            else str += ch[chuc];
+                            else str += ch[donvi];
                         }
                         str += block[giai];
                         res = str + res;
@@ -394,7 +392,7 @@ namespace ConnectInvoice
                 return null;
         }
 
-        public static double? StringToDoble(this string str)
+        public static double? StringToDouble(this string str)
         {
             double result = 0;
             if (Double.TryParse(str, NumberStyles.Number, Thread.CurrentThread.CurrentUICulture, out result))
@@ -431,8 +429,7 @@ namespace ConnectInvoice
         /// </summary>
         public static string GetMessageByResult(this ConnectInvoice.Models.ResultViewModel<ConnectInvoice.Models.ResultInvoiceViewModel> result, string action)
         {
-            string message = DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
-            return message;
+            return DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
         }
 
         /// <summary>
@@ -440,8 +437,7 @@ namespace ConnectInvoice
         /// </summary>
         public static string GetMessageByResult(this ServiceStack.HttpResult result, string action)
         {
-            string message = DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + (result?.StatusCode == System.Net.HttpStatusCode.OK ? "Thành công" : "Thất bại." + result?.Response?.ToString());
-            return message;
+            return DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + (result?.StatusCode == System.Net.HttpStatusCode.OK ? "Thành công" : "Thất bại." + result?.Response?.ToString());
         }
 
         /// <summary>
@@ -449,8 +445,7 @@ namespace ConnectInvoice
         /// </summary>
         public static string GetMessageByResult(this ConnectInvoice.Models.ResultListViewModel<ConnectInvoice.Data.HoaDonBase> result, string action)
         {
-            string message = DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
-            return message;
+            return DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
         }
 
         /// <summary>
@@ -458,8 +453,7 @@ namespace ConnectInvoice
         /// </summary>
         public static string GetMessageByResult(this ConnectInvoice.Models.ResultViewModel<ConnectInvoice.Data.HoaDonBase> result, string action)
         {
-            string message = DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
-            return message;
+            return DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
         }
 
         /// <summary>
@@ -467,8 +461,7 @@ namespace ConnectInvoice
         /// </summary>
         public static string GetMessageByResult(this ConnectInvoice.Models.ResultViewModel<ConnectInvoice.Data.InfoBase> result, string action)
         {
-            string message = DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
-            return message;
+            return DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
         }
 
         /// <summary>
@@ -476,8 +469,7 @@ namespace ConnectInvoice
         /// </summary>
         public static string GetMessageByResult(this ConnectInvoice.Models.ResultLoginViewModel result, string action)
         {
-            string message = DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
-            return message;
+            return DateTime.Now.ToString("dd/MM/yy HH:mm:ss") + " - " + action + " - " + GetMessage(result?.Code, result?.Message);
         }
 
         private static string GetMessage(string code, string message)
