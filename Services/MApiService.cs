@@ -35,7 +35,7 @@ namespace ConnectInvoice.Services
                 if (response.IsSuccessStatusCode)
                 {
                     var result = await response.Content.ReadAsAsync<ResultLoginViewModel>();
-                    if(result.Code == "00")
+                    if(result.Code == Common.Code_Success)
                     {
                         Common._CauHinh.Token = result.Token;
                     }
@@ -58,7 +58,6 @@ namespace ConnectInvoice.Services
                 request.Headers.Add("Authorization", "Bear " + Common._CauHinh.Token);
                 
                 var response = await client.SendAsync(request);
-                var tst = await response.Content.ReadAsStringAsync();
                 return await response.Content.ReadAsAsync<ResultListViewModel<KyHieuHoaDonViewModel>>();
             }
             catch (Exception ex)
@@ -77,7 +76,7 @@ namespace ConnectInvoice.Services
             return await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
         }
 
-        public async Task<ResultViewModel<HoaDonViewModel>> Creater(HoaDonViewModel data)
+        public async Task<ResultViewModel<HoaDonViewModel>> Create(HoaDonViewModel data)
         {
             var serializerSettings = new JsonSerializerSettings();
             serializerSettings.ContractResolver = new CamelCasePropertyNamesContractResolver();
@@ -92,8 +91,7 @@ namespace ConnectInvoice.Services
             };
             request.Headers.Add("Authorization", "Bear " + Common._CauHinh.Token);            
             var response = await client.SendAsync(request);
-            var kq = await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
-            return kq;
+            return await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
         }
 
         public async Task<ResultViewModel<HoaDonViewModel>> Update(HoaDonViewModel data)
@@ -112,8 +110,7 @@ namespace ConnectInvoice.Services
             request.Headers.Add("Authorization", "Bear " + Common._CauHinh.Token);
             
             var response = await client.SendAsync(request);
-            var kq = await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
-            return kq;
+            return await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
         }
 
         public async Task<ResultViewModel<HoaDonViewModel>> Delete(HoaDonViewModel data)
@@ -132,8 +129,7 @@ namespace ConnectInvoice.Services
             request.Headers.Add("Authorization", "Bear " + Common._CauHinh.Token);
             
             var response = await client.SendAsync(request);
-            var kq = await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
-            return kq;
+            return await response.Content.ReadAsAsync<ResultViewModel<HoaDonViewModel>>();
         }
 
         public async Task<ResultViewModel<string>> PhatHanh(HoaDonViewModel data)
@@ -152,8 +148,7 @@ namespace ConnectInvoice.Services
             request.Headers.Add("TaxCode", Common._CauHinh.MaSoThue ?? "");
             
             var response = await client.SendAsync(request);
-            var kq = await response.Content.ReadAsAsync<ResultViewModel<string>>();
-            return kq;
+            return await response.Content.ReadAsAsync<ResultViewModel<string>>();
         }
 
         public async Task<byte[]> PrintInvoice(string id)
@@ -165,8 +160,7 @@ namespace ConnectInvoice.Services
                 request.Headers.Add("Authorization", "Bear " + Common._CauHinh.Token);
                 
                 var response = await client.SendAsync(request);
-                byte[] file = await response.Content.ReadAsByteArrayAsync();
-                return file;
+                return await response.Content.ReadAsByteArrayAsync();
             }
             catch (Exception ex)
             {
@@ -211,7 +205,7 @@ namespace ConnectInvoice.Services
                 string xml = await response.Content.ReadAsStringAsync();
                 if (!response.IsSuccessStatusCode)
                     return new ResultViewModel<string> { Code = "1", Message = xml };
-                return new ResultViewModel<string> { Code = "00", Data = xml };
+                return new ResultViewModel<string> { Code = Common.Code_Success, Data = xml };
             }
             catch (Exception ex)
             {
@@ -230,7 +224,7 @@ namespace ConnectInvoice.Services
             string cer = await response.Content.ReadAsStringAsync();
             if (!response.IsSuccessStatusCode)
                 return new ResultViewModel<string> { Code = "1", Message = cer };
-            return new ResultViewModel<string> { Code = "00", Data = cer };
+            return new ResultViewModel<string> { Code = Common.Code_Success, Data = cer };
         }
 
         public async Task<ResultViewModel<string>> CertAccept()
@@ -243,8 +237,8 @@ namespace ConnectInvoice.Services
             string cer = await response.Content.ReadAsStringAsync();
             if (!response.IsSuccessStatusCode)
                 return new ResultViewModel<string> { Code = "1", Message = cer };
-            var tst = (cer.StartsWith("[")) ? cer : JObject.Parse(cer)["message"]?.ToString();
-            return new ResultViewModel<string> { Code = "00", Data = tst };
+            var data = (cer.StartsWith("[")) ? cer : JObject.Parse(cer)["message"]?.ToString();
+            return new ResultViewModel<string> { Code = Common.Code_Success, Data = data };
         }
 
         
