@@ -309,68 +309,68 @@ namespace ConnectInvoice
 
     public class InvoiceService : Service
     {
-        private IInvoiceService _apiService_Inteface;
+        private IInvoiceService _apiService_Interface;
         public InvoiceService()
         {
-            _apiService_Inteface = InitInvoiceService.GetApiService();
+            _apiService_Interface = InitInvoiceService.GetApiService();
         }
         public async Task<object> Get()
         {
-            var response = await _apiService_Inteface.LoginAsync();
+            var response = await _apiService_Interface.LoginAsync();
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_Login));
             return response;
         }
         public async Task<object> Get(GetInfo request)
         {
-            var response = await _apiService_Inteface.GetInfoAsync(request);
+            var response = await _apiService_Interface.GetInfoAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetInfo));
             return response;
         }
         public async Task<object> Get(GetViewPdf request)
         {
-            var response = await _apiService_Inteface.GetViewPdfAsync(request);
+            var response = await _apiService_Interface.GetViewPdfAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetViewPdf));
             return response;
         }
         public async Task<object> Get(GetLinkPdf request)
         {
-            var response = await _apiService_Inteface.GetLinkPdfAsync(request);
+            var response = await _apiService_Interface.GetLinkPdfAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetLinkPdf));
             return response;
         }
         public async Task<object> Get(GetHoaDon request)
         {
-            var response = await _apiService_Inteface.GetHoaDonAsync(request);
+            var response = await _apiService_Interface.GetHoaDonAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetHoaDon));
             return response;
         }
         public async Task<object> Get(GetListHoaDon request)
         {
-            var response = await _apiService_Inteface.GetListHoaDonAsync(request);
+            var response = await _apiService_Interface.GetListHoaDonAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_GetListHoaDon));
             return response;
         }
         public async Task<object> Post(CreateInvoice request)
         {
-            var response = await _apiService_Inteface.CreateInvoiceAsync(Common.ToFormatModal(request));
+            var response = await _apiService_Interface.CreateInvoiceAsync(Common.ToFormatModal(request));
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_CreateInvoice));
             return response;
         }
         public async Task<object> Put(EditInvoice request)
         {
-            var response = await _apiService_Inteface.EditInvoiceAsync(request);
+            var response = await _apiService_Interface.EditInvoiceAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_EditInvoice));
             return response;
         }
         public async Task<object> Put(DeleteInvoice request)
         {
-            var response = await _apiService_Inteface.DeleteInvoiceAsync(request);
+            var response = await _apiService_Interface.DeleteInvoiceAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_DeleteInvoice));
             return response;
         }
         public async Task<object> Post(PhatHanhInvoice request)
         {
-            var response = await _apiService_Inteface.PhatHanhInvoiceAsync(request);
+            var response = await _apiService_Interface.PhatHanhInvoiceAsync(request);
             FrmMain.Frm.UpdateMessage(response.GetMessageByResult(Log_PhatHanhInvoice));
             return response;
         }
@@ -378,7 +378,7 @@ namespace ConnectInvoice
         {
             try
             {
-                var ketQua = _apiService_Inteface.Test();
+                var ketQua = _apiService_Interface.Test();
                 return new ResultViewModel<string>
                 {
                     Code = "0",
