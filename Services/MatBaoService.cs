@@ -43,13 +43,13 @@ namespace ConnectInvoice.Services
 
         public async Task<ResultLoginViewModel> LoginAsync()
         {
-            object obj1 = new
+            object objBody = new
             {
                 MaSoThue = Common._CauHinh.MaSoThue,
                 Username = Common._CauHinh.UserName,
                 Password = Common._CauHinh.Password
             };
-            string strBody1 = JsonConvert.SerializeObject(obj1);
+            string strBody = JsonConvert.SerializeObject(objBody);
             string strLogBody = JsonConvert.SerializeObject(new
             {
                 MaSoThue = Common._CauHinh.MaSoThue,
@@ -58,7 +58,7 @@ namespace ConnectInvoice.Services
             });
 
             ResultLoginViewModel obj = null;
-            Result_MatBao<Result_Login> obj3 = null;
+            Result_MatBao<Result_Login> objLogin = null;
             try
             {
                 Common._CauHinh.TokenDatetime = DateTime.Now;
@@ -73,36 +73,36 @@ namespace ConnectInvoice.Services
                 var request = new RestRequest(url, Method.Post);
                 request.AddHeader("Content-Type", "application/json");
 
-                request.AddStringBody(strBody1, DataFormat.Json);
+                request.AddStringBody(strBody, DataFormat.Json);
 
                 RestResponse response = await client.ExecuteAsync(request);
                 Console.WriteLine(response.Content);
 
-                obj3 = JsonConvert.DeserializeObject<Result_MatBao<Result_Login>>(response.Content);
-                if (obj3?.Success ?? false)
+                objLogin = JsonConvert.DeserializeObject<Result_MatBao<Result_Login>>(response.Content);
+                if (objLogin?.Success ?? false)
                 {
-                    DateTime? expiredDate = Common.ToDatetime(obj3.Data.expiredDate, "yyyy-MM-ddTHH:mm:ss");
+                    DateTime? expiredDate = Common.ToDatetime(objLogin.Data.expiredDate, "yyyy-MM-ddTHH:mm:ss");
                     double timeout = ((expiredDate ?? DateTime.Now) - Common._CauHinh.TokenDatetime).TotalSeconds;
                     timeout = (timeout > 86400) ? 86400 : timeout;
 
-                    Common._CauHinh.Token = obj3.Data.accessToken;
+                    Common._CauHinh.Token = objLogin.Data.accessToken;
                     Common._CauHinh.ExpiresIn = (expiredDate == null) ? (60 * 24 * 60) : Convert.ToInt32(timeout);
-                    obj3.LogContent = response.Content;
-                    obj3.LogUrl = url;
-                    obj3.LogBody = strLogBody;
+                    objLogin.LogContent = response.Content;
+                    objLogin.LogUrl = url;
+                    objLogin.LogBody = strLogBody;
 
                     obj = new ResultLoginViewModel()
                     {
                         Code = Common.Code_Success,
-                        Message = obj3.Message
+                        Message = objLogin.Message
                     };
                 }
                 else
                 {
                     obj = new ResultLoginViewModel()
                     {
-                        Code = obj3?.ErrorCode.ToString() ?? "1",
-                        Message = obj3?.Message
+                        Code = objLogin?.ErrorCode.ToString() ?? "1",
+                        Message = objLogin?.Message
                     };
                 }
             }
@@ -129,13 +129,13 @@ namespace ConnectInvoice.Services
                 {
                     Url = "localhost",
                     QueryDate = DateTime.Now,
-                    Data = obj3?.LogBody
+                    Data = objLogin?.LogBody
                 },
                 Response = new LogFileDetail()
                 {
-                    Url = obj3?.LogUrl,
+                    Url = objLogin?.LogUrl,
                     QueryDate = DateTime.Now,
-                    Data = obj3?.LogContent
+                    Data = objLogin?.LogContent
                 },
                 Description = (obj?.Code == Common.Code_Exception) ? obj?.Message : string.Empty
             };
@@ -159,11 +159,11 @@ namespace ConnectInvoice.Services
                 Pdf_MatBao obj = new Pdf_MatBao();
                 try
                 {
-                    Result_CreateInvoice obj1 = JsonConvert.DeserializeObject<Result_CreateInvoice>(request?.Id);
-                    if (obj1 != null)
+                    Result_CreateInvoice objInvoice = JsonConvert.DeserializeObject<Result_CreateInvoice>(request?.Id);
+                    if (objInvoice != null)
                     {
-                        obj.maSoHDon = obj1.maSoHDon;
-                        obj.MaTraCuu = obj1.maTraCuu;
+                        obj.maSoHDon = objInvoice.maSoHDon;
+                        obj.MaTraCuu = objInvoice.maTraCuu;
                     }
                 }
                 catch (Exception ex)

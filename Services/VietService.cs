@@ -79,7 +79,7 @@ namespace ConnectInvoice.Services
             var log = new LogFile
             {
                 Id = Guid.NewGuid(),
-                IsSuccess = result?.Code == Common.Code_Success ? true : false,
+                IsSuccess = result?.Code == Common.Code_Success,
                 InvoiceService = Common._CauHinh.InvoiceService,
                 Action = Common.Log_Login,
                 LogDate = DateTime.Now,
@@ -236,7 +236,7 @@ namespace ConnectInvoice.Services
                         unitPriceAfterTax = 0,
                         taxRate = x.VatRate,                        
                         taxMoney = x.VATAmount,                        
-                        taxReductionRate = (double?)(request.AdjustRatio),
+                        taxReductionRate = request.AdjustRatio,
                         taxReduction = x.Amount * (request.AdjustRatio??0) / 100,                                                                        
                         discount = x.Discount,                        
                         totalUnitPrice = x.GetAmountNoVatNoDiscount(),
@@ -270,7 +270,7 @@ namespace ConnectInvoice.Services
             var log = new LogFile
             {
                 Id = Guid.NewGuid(),
-                IsSuccess = result?.Code == Common.Code_Success ? true : false,
+                IsSuccess = result?.Code == Common.Code_Success,
                 InvoiceService = Common._CauHinh.InvoiceService,
                 Action = Common.Log_CreateInvoice,
                 LogDate = DateTime.Now,
@@ -332,7 +332,7 @@ namespace ConnectInvoice.Services
                 response = await PhatHanh_Server(model);
                 result = new ResultViewModel<ResultInvoiceViewModel>
                 {
-                    Code = !(response?.CheckIsSucess_PhatHanh() ?? false) ? response?.result ?? Common.Code_Fail : Common.Code_Success,
+                    Code = !(response?.CheckIsSuccess_PhatHanh() ?? false) ? response?.result ?? Common.Code_Fail : Common.Code_Success,
                     Message = response?.GetErrorMessage_PhatHanh()
                 };
             }
@@ -343,7 +343,7 @@ namespace ConnectInvoice.Services
             var log = new LogFile
             {
                 Id = Guid.NewGuid(),
-                IsSuccess = result?.Code == Common.Code_Success ? true : false,
+                IsSuccess = result?.Code == Common.Code_Success,
                 InvoiceService = Common._CauHinh.InvoiceService,
                 Action = Common.Log_PhatHanhInvoice,
                 LogDate = DateTime.Now,
@@ -457,11 +457,6 @@ namespace ConnectInvoice.Services
             var url = "/api/v1/invoice/export/" + id;
             var request = new RestSharp.RestRequest(url, RestSharp.Method.Get);
             request.AddHeader("Authorization", "Bearer " + Common._CauHinh.Token);
-            var serializerSettings = new JsonSerializerSettings
-            {
-                ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver(),
-                NullValueHandling = NullValueHandling.Ignore
-            };            
             var response = await client.ExecuteAsync(request);
             Viet.Result_Viet obj = new Viet.Result_Viet();
             if (response.StatusCode == System.Net.HttpStatusCode.OK)

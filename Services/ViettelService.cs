@@ -68,7 +68,7 @@ namespace ConnectInvoice.Services
         }
         public async Task<ResultLoginViewModel> LoginAsync()
         {
-            Login_Viettel responseViewModel = null; ;
+            Login_Viettel responseViewModel = null;
             var model = new
             {
                 username = Common._CauHinh.UserName,
@@ -424,8 +424,7 @@ namespace ConnectInvoice.Services
             var body = JsonConvert.SerializeObject(data,serializerSettings);
             request.AddStringBody(body, DataFormat.Json);
             RestResponse response = await client.ExecuteAsync(request);
-            Result_Viettel<ViettelInvoice> responseObj = JsonConvert.DeserializeObject<Result_Viettel<ViettelInvoice>>(response.Content);
-            return responseObj;
+            return JsonConvert.DeserializeObject<Result_Viettel<ViettelInvoice>>(response.Content);
         }
         #endregion
 

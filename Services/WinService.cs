@@ -432,7 +432,7 @@ namespace ConnectInvoice.Services
                 Authenticator = new HttpBasicAuthenticator(Common._CauHinh.UserName, Common._CauHinh.Password)
             };
             var client = new RestClient(options);
-            var url = $"/api/invoice/add_type_2";
+            var url = "/api/invoice/add_type_2";
             var request = new RestRequest(url, Method.Post);
             request.AddHeader("Content-Type", "application/json");
             var serializerSettings = new JsonSerializerSettings
@@ -468,7 +468,7 @@ namespace ConnectInvoice.Services
                 Authenticator = new HttpBasicAuthenticator(Common._CauHinh.UserName, Common._CauHinh.Password)
             };
             var client = new RestClient(options);
-            var url = $"/api/invoice/sign_invoice";
+            var url = "/api/invoice/sign_invoice";
             var request = new RestRequest(url, Method.Post);
             request.AddHeader("Content-Type", "application/json");
             var serializerSettings = new JsonSerializerSettings
@@ -502,7 +502,7 @@ namespace ConnectInvoice.Services
                 Authenticator = new HttpBasicAuthenticator(Common._CauHinh.UserName, Common._CauHinh.Password)
             };
             var client = new RestClient(options);
-            var url = $"/api/invoice/check_signed";
+            var url = "/api/invoice/check_signed";
             var request = new RestRequest(url, Method.Post);
             request.AddHeader("Content-Type", "application/json");
             var serializerSettings = new JsonSerializerSettings
@@ -538,7 +538,7 @@ namespace ConnectInvoice.Services
                 Authenticator = new HttpBasicAuthenticator(Common._CauHinh.UserName, Common._CauHinh.Password)
             };
             var client = new RestClient(options);
-            var url = isDaKy ? $"/api/invoice/get_link" : $"/api/invoice/get_link_byref";
+            var url = isDaKy ? "/api/invoice/get_link" : "/api/invoice/get_link_byref";
             var request = new RestRequest(url, Method.Post);
             request.AddHeader("Content-Type", "application/json");
             var serializerSettings = new JsonSerializerSettings

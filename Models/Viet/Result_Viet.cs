@@ -36,7 +36,7 @@ namespace ConnectInvoice.Models.Viet
         /// Kiểm tra xem có thành công hay chưa
         /// Bị lỗi: false, thành công true.
         /// </summary>
-        public bool CheckIsSucess_PhatHanh()
+        public bool CheckIsSuccess_PhatHanh()
         {
             bool result = true;
             if (string.Format("{0}", this.result).Trim().ToLower() == "failed")
