@@ -112,11 +112,10 @@ namespace ConnectInvoice
             }
 
             var file = Convert.FromBase64String(result);
-            var http = new HttpResult(file)
+            return new HttpResult(file)
             {
                 ContentType = "application/pdf"
             };
-            return http;
         }
 
         public async Task<object> Get(GetListHoaDon request)

@@ -19,13 +19,13 @@ namespace ConnectInvoice
             }
         }
 
-        public static string Readreg(string path, string kyname)
+        public static string Readreg(string path, string keyName)
         {
             try
             {
                 using (var k = Registry.LocalMachine.OpenSubKey(path))
                 {
-                    var value = k?.GetValue(kyname);
+                    var value = k?.GetValue(keyName);
                     return value?.ToString();
                 }
             }
@@ -44,7 +44,7 @@ namespace ConnectInvoice
             CauHinh.AcPass = Readreg(path, "AcPass");
             CauHinh.Series = Readreg(path, "KyHieu");
             CauHinh.Pattern = Readreg(path, "Pattern");
-            CauHinh.IsToken = Readreg(path, "IsToken") == "True" ? true : false;
+            CauHinh.IsToken = Readreg(path, "IsToken") == "True";
         }
 
     }
