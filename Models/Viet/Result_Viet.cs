@@ -16,7 +16,7 @@ namespace ConnectInvoice.Models.Viet
 
         public bool CheckIsSuccess()
         {
-            return string.Format("{0}", result).Trim().ToLower() == "failed" ? false : true;
+            return string.Format("{0}", result).Trim().ToLower() != "failed";
         }
 
         /// <summary>
